@@ -70,7 +70,7 @@ public class Spawner : MonoBehaviour
             GetPositions();
 
             //Spawnear
-            SpanwObjects(groudnTile);
+            SpawnObjects(groudnTile);
             
             //siguiente posicion
 
@@ -115,10 +115,10 @@ public class Spawner : MonoBehaviour
         GeneratePositionList(numberOfObjects);
 
         // Changes only the spawn order. The set of slots stays the same.
-        ShufleList(ArrayPositions, 30);
+        ShuffleList(ArrayPositions, 30);
     }
 
-    void SpanwObjects(GameObject prefab)
+    void SpawnObjects(GameObject prefab)
     {
         for (int i = 0; i < ArrayPositions.Count; i++)
         {
@@ -172,7 +172,7 @@ public class Spawner : MonoBehaviour
             temporalList.RemoveAt(randomIndex);
         }
     }
-    void ShufleList(List<int> list, int times)
+    void ShuffleList(List<int> list, int times)
     {
         for (int k = 0; k < times; k++)
         {
