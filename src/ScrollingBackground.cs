@@ -13,18 +13,18 @@ public class ScrollingBackground : MonoBehaviour
     public Transform[] images;
 
     /// <summary>
-    /// Indexes the lowest image; rightIndeY indexes the highest. ScrollLeft and ScrollRight keep
+    /// Indexes the lowest image; rightIndex indexes the highest. ScrollLeft and ScrollRight keep
     /// both pointing at the two ends.
     /// </summary>
-    private int leftIndeY;
-    private int rightIndeY;
+    private int leftIndex;
+    private int rightIndex;
     private float lastCameraY;
-    private float delay;
+    private float cameraDelta;
     private void Start()
     {
         lastCameraY = Camera.transform.position.y;
-        leftIndeY = 0;
-        rightIndeY = images.Length - 1;
+        leftIndex = 0;
+        rightIndex = images.Length - 1;
 
     }
     private void LateUpdate()
@@ -34,17 +34,17 @@ public class ScrollingBackground : MonoBehaviour
          * and the multiply it for separate move from player position
          */
 
-        delay = (Camera.position.y - lastCameraY);
+        cameraDelta = (Camera.position.y - lastCameraY);
         // Moves by the camera's movement times ParallaxSpeed. With ParallaxSpeed 0.5, a camera
         // rise of 2 moves the background up 1.
-        transform.position += new Vector3(0, (delay * ParallaxSpeed), 0);
+        transform.position += new Vector3(0, (cameraDelta * ParallaxSpeed), 0);
 
         // Stored only after the delta is taken, so each frame measures just that frame's movement.
         lastCameraY = Camera.position.y;
 
-        if (Camera.position.y < images[leftIndeY].position.y + viewzone)
+        if (Camera.position.y < images[leftIndex].position.y + viewzone)
             ScrollLeft();
-        if (Camera.position.y > images[rightIndeY].position.y - viewzone)
+        if (Camera.position.y > images[rightIndex].position.y - viewzone)
             ScrollRight();
 
     }
@@ -53,11 +53,11 @@ public class ScrollingBackground : MonoBehaviour
     {
         // Puts the highest image one backgroundSize below the lowest, which makes it the new
         // lowest.
-        images[rightIndeY].position = new Vector3(images[rightIndeY].position.x, images[leftIndeY].position.y - backgroundSize, images[rightIndeY].position.z);
-        leftIndeY = rightIndeY;
-        rightIndeY--;
-        if (rightIndeY < 0)
-            rightIndeY = images.Length - 1;
+        images[rightIndex].position = new Vector3(images[rightIndex].position.x, images[leftIndex].position.y - backgroundSize, images[rightIndex].position.z);
+        leftIndex = rightIndex;
+        rightIndex--;
+        if (rightIndex < 0)
+            rightIndex = images.Length - 1;
 
     }
 
@@ -65,11 +65,11 @@ public class ScrollingBackground : MonoBehaviour
     {
         // Puts the lowest image one backgroundSize above the highest, which makes it the new
         // highest.
-        images[leftIndeY].position = new Vector3(images[leftIndeY].position.x, images[rightIndeY].position.y + backgroundSize, images[leftIndeY].position.z);
-        rightIndeY = leftIndeY;
-        leftIndeY++;
-        if (leftIndeY == images.Length)
-            leftIndeY = 0;
+        images[leftIndex].position = new Vector3(images[leftIndex].position.x, images[rightIndex].position.y + backgroundSize, images[leftIndex].position.z);
+        rightIndex = leftIndex;
+        leftIndex++;
+        if (leftIndex == images.Length)
+            leftIndex = 0;
 
     }
 }
