@@ -22,7 +22,7 @@ public class ScrollingBackground : MonoBehaviour
     private float cameraDelta;
     private void Start()
     {
-        lastCameraY = Camera.transform.position.y;
+        lastCameraY = Camera.position.y;
         leftIndex = 0;
         rightIndex = images.Length - 1;
 

@@ -24,9 +24,9 @@ public class Teleporter : MonoBehaviour
         {
             foreach (GameObject obj in objectsToTeleport)
             {
-                Teleport(obj.gameObject, SpawnPos.transform.position);
+                Teleport(obj, SpawnPos.transform.position);
                 // The flag stops a tile from being queued again.
-                obj.gameObject.GetComponent<GroundTile>().teleported = true;
+                obj.GetComponent<GroundTile>().teleported = true;
             }
             objectsToTeleport.Clear();
         }
