@@ -24,7 +24,7 @@ namespace TMPro.Examples
                 if (SpawnType == 0)
                 {
                     GameObject go = new GameObject();
-                    go.transform.position = new Vector3(0, 0, 0);
+                    go.transform.position = Vector3.zero;
                     TextMeshPro text = go.AddComponent<TextMeshPro>();
                     text.alignment = TextAlignmentOptions.Center;
                     text.fontSize = 96;
@@ -34,7 +34,7 @@ namespace TMPro.Examples
                 else
                 {
                     GameObject go = new GameObject();
-                    go.transform.position = new Vector3(0, 0, 0);
+                    go.transform.position = Vector3.zero;
                     TextMesh textMesh = go.AddComponent<TextMesh>();
                     // The renderer needs the font's material to draw glyphs from that font.
                     textMesh.GetComponent<Renderer>().sharedMaterial = TheFont.material;
